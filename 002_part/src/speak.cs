@@ -23,6 +23,7 @@ public class speak : MonoBehaviour
     {
         // Turns typed "\n" sequences from the Inspector into real line breaks.
         textIta = textIta.Replace("\\n", "\n");
+        textEng = textEng.Replace("\\n", "\n");
     }
 
 
