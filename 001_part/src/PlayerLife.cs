@@ -29,7 +29,6 @@ public class PlayerLife : MonoBehaviour {
 			// Healing beyond 100 is clipped here, one frame after the increase.
 			playerlifevar = 100;		
 		}
-		Text text = GetComponent<Text>();
 		GameObject scoreTextObject = GameObject.Find("vita");
 		// The cast truncates, so 99.9 shows as 99.
 		int intLife = (int)playerlifevar;
