@@ -29,12 +29,12 @@ public class PlayerLife : MonoBehaviour {
 			// Healing beyond 100 is clipped here, one frame after the increase.
 			playerlifevar = 100;		
 		}
-		GameObject scoreTextObject = GameObject.Find("vita");
+		GameObject lifeTextObject = GameObject.Find("vita");
 		// The cast truncates, so 99.9 shows as 99.
 		int intLife = (int)playerlifevar;
 		string lang = PlayerPrefs.GetString ("language setting");
-		if (lang == "ita") scoreTextObject.GetComponent<Text> ().text = "Vita: " + intLife;
-		else scoreTextObject.GetComponent<Text> ().text = "Life: " + intLife;
+		if (lang == "ita") lifeTextObject.GetComponent<Text> ().text = "Vita: " + intLife;
+		else lifeTextObject.GetComponent<Text> ().text = "Life: " + intLife;
 	}
 	public void decreaseLife(float damage){
 		playerlifevar = playerlifevar - damage;			
