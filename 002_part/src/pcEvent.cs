@@ -37,19 +37,19 @@ public class pcEvent : MonoBehaviour
 		{
 				pickup = other.gameObject;
 
-				GameObject find = GameObject.Find("turnOnText");
+				GameObject turnOnText = GameObject.Find("turnOnText");
 
 				// "ita" shows Italian; any other value, including an unset preference, falls back
 				// to English.
 				switch (PlayerPrefs.GetString("language setting"))
 				{
 					case "ita":
-						find.GetComponent<Text>().text = "Accendi...";
+						turnOnText.GetComponent<Text>().text = "Accendi...";
 						print("Accendi...");
 						break;
 				
 					default:
-						find.GetComponent<Text>().text = "Turn On";                                        
+						turnOnText.GetComponent<Text>().text = "Turn On";                                        
 						print("Turn On");
 						break;
 				}
@@ -64,8 +64,8 @@ public class pcEvent : MonoBehaviour
 			pickup = null;
 			print("notColliding");
 
-			GameObject find = GameObject.Find("turnOnText");
-			find.GetComponent<Text>().text = string.Empty;
+			GameObject turnOnText = GameObject.Find("turnOnText");
+			turnOnText.GetComponent<Text>().text = string.Empty;
 		}
 	}
 }
