@@ -74,8 +74,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject => this;
-
 		public static GameObject Find(string name) => Engine.objects.Find(o => o.name == name);
 
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();

@@ -21,6 +21,6 @@ public class spawnCorpse : MonoBehaviour
     /// </summary>
     public void spawnCorpseFunction()
     {
-        Instantiate(deadOutlineVar, new Vector3(player.gameObject.transform.position.x, player.gameObject.transform.position.y, player.gameObject.transform.position.z), deadOutlineVar.transform.rotation);
+        Instantiate(deadOutlineVar, player.transform.position, deadOutlineVar.transform.rotation);
     }
 }
