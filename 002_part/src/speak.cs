@@ -106,7 +106,7 @@ public class speak : MonoBehaviour
         if (!wrote && myTimer > speed)
         {
             // The text must be non-empty, or indexing fails.
-            TextUI.text += string.Empty + text[i];
+            TextUI.text += text[i];
             if (i == (text.Length - 1))
             {
                 wrote = true;
