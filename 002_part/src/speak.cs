@@ -12,7 +12,6 @@ public class speak : MonoBehaviour
     private bool wrote;
     private int i;
     private float myTimer;
-    private int defTime;
     private bool isCounting;
     public Text TextUI;
     public bool collide;
